@@ -96,7 +96,7 @@ public abstract class HiFieldTagHelper : HiTagHelper
             // further down.
             control = HiHtml.Tag("fieldset", "hi-radio-group");
             control.Attributes["id"] = id;
-            control.InnerHtml.AppendHtml(HiHtml.Tag("legend", attributes: label));
+            control.InnerHtml.AppendHtml(HiHtml.Tag("legend", text: label));
             var selected = html.GetCurrentValues(ViewContext, explorer, name, false) ?? new HashSet<string>(value is null ? [] : [value.ToString()!]);
             for (var index = 0; index < Options.Count; index++)
             {
@@ -124,7 +124,7 @@ public abstract class HiFieldTagHelper : HiTagHelper
         Element(output, "div", "hi-form-field");
         // Child content is discarded; the field is built entirely from properties.
         output.Content.Clear();
-        if (InputType != "radio") { var labelTag = HiHtml.Tag("label", attributes: label); labelTag.Attributes["for"] = id; output.Content.AppendHtml(labelTag); }
+        if (InputType != "radio") { var labelTag = HiHtml.Tag("label", text: label); labelTag.Attributes["for"] = id; output.Content.AppendHtml(labelTag); }
         output.Content.AppendHtml(control);
         if (InputType == "autocomplete")
         {
@@ -184,7 +184,7 @@ public abstract class HiFieldTagHelper : HiTagHelper
         {
             var errors = HiHtml.Tag("ul", "hi-field-errors");
             errors.Attributes["id"] = id + "-errors";
-            foreach (var error in auto) { errors.InnerHtml.AppendHtml(HiHtml.Tag("li", attributes: error)); }
+            foreach (var error in auto) { errors.InnerHtml.AppendHtml(HiHtml.Tag("li", text: error)); }
             output.Content.AppendHtml(errors);
         }
     }

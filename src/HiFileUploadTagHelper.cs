@@ -35,7 +35,7 @@ public sealed class HiFileUploadTagHelper : HiTagHelper
         input.Attributes["data-hi-max-files"] = MaxFiles.ToString();
         input.Attributes["data-hi-max-bytes"] = MaxBytes.ToString();
         input.Attributes["data-hi-invalid-message"] = new HiLocalizationService().GetText("InvalidValue");
-        var labelTag = HiHtml.Tag("label", attributes: Label);
+        var labelTag = HiHtml.Tag("label", text: Label);
         labelTag.Attributes["for"] = id;
         output.Content.AppendHtml(labelTag).AppendHtml(input);
         // Type button keeps the cancel action from submitting the form.

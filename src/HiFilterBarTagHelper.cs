@@ -27,7 +27,7 @@ public sealed class HiFilterBarTagHelper : HiTagHelper
         output.Attributes.SetAttribute("method", "get");
         // An unsafe or missing Href leaves out action, so the form submits to the current URL.
         if (HiUrlPolicy.IsSafeLink(Href)) { output.Attributes.SetAttribute("action", Href); }
-        var labelTag = HiHtml.Tag("label", attributes: Label);
+        var labelTag = HiHtml.Tag("label", text: Label);
         labelTag.Attributes["for"] = Id;
         output.Content.AppendHtml(labelTag);
         var search = HiHtml.Tag("input", "hi-input");

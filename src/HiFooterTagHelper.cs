@@ -13,6 +13,6 @@ public sealed class HiFooterTagHelper : HiTagHelper
         Element(output, "footer", "hi-footer");
         // Links failing the URL policy are skipped without output; the rest go after any child
         // content.
-        foreach (var item in Links.Where(x => HiUrlPolicy.IsSafeLink(x.Href))) { var link = HiHtml.Tag("a", attributes: item.Label); link.Attributes["href"] = item.Href; output.PostContent.AppendHtml(link); }
+        foreach (var item in Links.Where(x => HiUrlPolicy.IsSafeLink(x.Href))) { var link = HiHtml.Tag("a", text: item.Label); link.Attributes["href"] = item.Href; output.PostContent.AppendHtml(link); }
     }
 }

@@ -14,7 +14,7 @@ public sealed class HiIconButtonTagHelper : HiTagHelper {
     public string? Href { get; set; }
     public string? ActionId { get; set; }
     public HiVariant Variant { get; set; } = HiVariant.Primary;
-    public HiSize Size { get; set; } = HiSize.Md;
+    public HiSize Size { get; set; } = HiSize.Medium;
     public bool Disabled { get; set; }
     public bool Busy { get; set; }
 

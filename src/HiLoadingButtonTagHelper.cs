@@ -14,7 +14,7 @@ public sealed class HiLoadingButtonTagHelper : HiTagHelper
     public string? Href { get; set; }
     public string? ActionId { get; set; }
     public HiVariant Variant { get; set; }
-    public HiSize Size { get; set; } = HiSize.Md;
+    public HiSize Size { get; set; } = HiSize.Medium;
     public bool Disabled { get; set; }
     public bool Busy { get; set; }
     public override void Process(TagHelperContext context, TagHelperOutput output)
@@ -23,7 +23,7 @@ public sealed class HiLoadingButtonTagHelper : HiTagHelper
         // Any type other than the three native button types throws before anything is written.
         if (Type is not ("button" or "submit" or "reset")) throw new ArgumentException("Native button type required.", nameof(Type));
         // This replaces the class set by Element. It adds the lower-cased variant and size names,
-        // so Size Md yields "hi-size-md".
+        // so Size Medium yields "hi-size-medium".
         output.Attributes.SetAttribute("class", $"hi-button hi-button-{Variant.ToString().ToLowerInvariant()} hi-size-{Size.ToString().ToLowerInvariant()} {Class}");
         // When Href is set, Type is ignored. The result is a link only if the URL is safe and the
         // button is neither disabled nor busy; otherwise it is a span with aria-disabled.

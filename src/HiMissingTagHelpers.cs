@@ -99,7 +99,7 @@ public sealed class HiErrorDialogTagHelper : HiTagHelper
         var localization = new Core.Localization.HiLocalizationService();
         // `with` makes a copy, so Request itself is not changed. An empty Actions list gets one
         // localized close action, and Severity is always Error whatever the caller passed.
-        var request = Request with { Actions = Request.Actions.Count > 0 ? Request.Actions : [new Core.Models.HiDialogAction { Id = "close", Label = localization.GetText("Close"), Kind = Core.Enums.HiDialogActionKind.normal }], Severity = Core.Enums.HiSeverity.Error };
+        var request = Request with { Actions = Request.Actions.Count > 0 ? Request.Actions : [new Core.Models.HiDialogAction { Id = "close", Label = localization.GetText("Close"), Kind = Core.Enums.HiDialogActionKind.Secondary }], Severity = Core.Enums.HiSeverity.Error };
         var dialog = Rendering.HiDialogHtml.Dialog(Id, request, Open);
         dialog.InnerHtml.AppendHtml(child); output.Content.AppendHtml(dialog);
     }
@@ -137,5 +137,53 @@ public sealed class HiErrorStateTagHelper : HiTagHelper
             if (tag.TagName == "a") tag.Attributes["href"] = RetryAction.Href!; else { tag.Attributes["type"] = "button"; tag.Attributes["data-hi-action"] = RetryAction.Id; if (Busy || RetryAction.Disabled) tag.Attributes["disabled"] = "disabled"; }
             output.Content.AppendHtml(tag);
         }
+    }
+}
+
+/// <summary>
+/// A disclosure menu of actions. An item is a link only while the menu and the item are enabled
+/// and HiUrlPolicy accepts its Href; otherwise it is a button carrying its id, as in the button
+/// group.
+/// </summary>
+[Microsoft.AspNetCore.Razor.TagHelpers.HtmlTargetElement("hi-action-menu")]
+public class HiActionMenuTagHelper : HiTagHelper
+{
+    public string Label { get; set; } = "Actions";
+    public IReadOnlyList<Core.Models.HiActionItem> Items { get; set; } = [];
+    public bool Disabled { get; set; }
+    public bool Busy { get; set; }
+    public override void Process(Microsoft.AspNetCore.Razor.TagHelpers.TagHelperContext context, Microsoft.AspNetCore.Razor.TagHelpers.TagHelperOutput output)
+    {
+        Element(output, "details", "hi-action-menu");
+        var summary = Rendering.HiHtml.Tag("summary", "hi-button hi-button-secondary", Label);
+        if (Disabled || Busy) summary.Attributes["aria-disabled"] = "true";
+        var list = Rendering.HiHtml.Tag("ul");
+        foreach (var item in Items)
+        {
+            var enabled = !Disabled && !Busy && !item.Disabled;
+            var link = enabled && HiUrlPolicy.IsSafeLink(item.Href);
+            var element = Rendering.HiHtml.Tag(link ? "a" : "button", "hi-button hi-button-secondary", item.Label);
+            if (link) element.Attributes["href"] = item.Href!;
+            else { element.Attributes["type"] = "button"; element.Attributes["data-hi-action"] = item.Id; if (!enabled) element.Attributes["disabled"] = "disabled"; }
+            var li = Rendering.HiHtml.Tag("li"); li.InnerHtml.AppendHtml(element); list.InnerHtml.AppendHtml(li);
+        }
+        output.Content.AppendHtml(summary).AppendHtml(list);
+    }
+}
+
+[Microsoft.AspNetCore.Razor.TagHelpers.HtmlTargetElement("hi-avatar")]
+public sealed class HiAvatarTagHelper : HiTagHelper
+{
+    public string Name { get; set; } = string.Empty;
+    public string? ImageUrl { get; set; }
+    public override void Process(Microsoft.AspNetCore.Razor.TagHelpers.TagHelperContext context, Microsoft.AspNetCore.Razor.TagHelpers.TagHelperOutput output)
+    {
+        Element(output, "span", "hi-avatar");
+        // Without a safe image the first text element of Name stands in, as HiHtml.NavItem finds
+        // its symbol; the span then carries the name for assistive technology.
+        if (HiUrlPolicy.IsSafeAsset(ImageUrl)) { var image = Rendering.HiHtml.Tag("img"); image.Attributes["src"] = ImageUrl!; image.Attributes["alt"] = Name; output.Content.AppendHtml(image); return; }
+        output.Attributes.SetAttribute("role", "img"); output.Attributes.SetAttribute("aria-label", Name);
+        var initial = Rendering.HiHtml.Tag("span", null, string.IsNullOrEmpty(Name) ? "?" : System.Globalization.StringInfo.GetNextTextElement(Name)); initial.Attributes["aria-hidden"] = "true";
+        output.Content.AppendHtml(initial);
     }
 }

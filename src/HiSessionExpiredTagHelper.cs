@@ -33,15 +33,15 @@ public sealed class HiSessionExpiredTagHelper : HiTagHelper {
             image.Attributes["alt"] = "";
             output.Content.AppendHtml(image);
         }
-        var title = HiHtml.Tag("h2", content: Title ?? text.GetText("SessionExpired"));
+        var title = HiHtml.Tag("h2", text: Title ?? text.GetText("SessionExpired"));
         title.Attributes["id"] = Id + "-title";
         output.Content.AppendHtml(title);
         if (Description != null) {
-            output.Content.AppendHtml(HiHtml.Tag("p", content: Description));
+            output.Content.AppendHtml(HiHtml.Tag("p", text: Description));
         }
         if (CorrelationId != null) {
             var reference = HiHtml.Tag("p", "hi-state-correlation", text.GetText("Reference") + ": ");
-            reference.InnerHtml.AppendHtml(HiHtml.Tag("code", content: CorrelationId));
+            reference.InnerHtml.AppendHtml(HiHtml.Tag("code", text: CorrelationId));
             output.Content.AppendHtml(reference);
         }
         output.Content.AppendHtml(existing);

@@ -54,4 +54,4 @@ public sealed class HiStatusBadgeTagHelper : HiTagHelper
  }
 }
 [HtmlTargetElement("hi-system-status")]
-public sealed class HiSystemStatusTagHelper : HiAlertTagHelper;
+public sealed class HiSystemStatusTagHelper : HiBannerTagHelper;

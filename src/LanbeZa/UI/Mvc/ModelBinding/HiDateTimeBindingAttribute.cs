@@ -7,6 +7,13 @@ namespace LanbeZa.UI.Mvc.ModelBinding;
 [AttributeUsage(AttributeTargets.Property | AttributeTargets.Parameter)]
 public sealed class HiDateTimeBindingAttribute : ModelBinderAttribute
 {
+    /// <summary>Names HiDateTimeModelBinder, so MVC binds Name.Local and Name.Offset through it.</summary>
+    public HiDateTimeBindingAttribute(string timeZoneId, int minuteStep = 1) : base(typeof(HiDateTimeModelBinder))
+    {
+        TimeZoneId = timeZoneId;
+        MinuteStep = minuteStep;
+    }
+
     public string TimeZoneId { get; }
     public int MinuteStep { get; }
     public string? Min { get; set; }

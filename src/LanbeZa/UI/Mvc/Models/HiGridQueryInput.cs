@@ -15,6 +15,6 @@ public sealed class HiGridQueryInput
     /// <summary>
     /// The result is normalized with the same bound of 100 that rendering uses.
     /// </summary>
-    public GridQuery ToQuery()=>new(){Page=Page,PageSize=PageSize,Cursor=Cursor,
+    public GridQuery ToQuery()=>new GridQuery{Page=Page,PageSize=PageSize,Cursor=Cursor,
         Sorts=Sorts.ToArray(),Filters=Filters.ToArray()}.Normalize(100);
 }

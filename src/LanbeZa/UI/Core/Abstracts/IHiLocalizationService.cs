@@ -1,0 +1,6 @@
+namespace LanbeZa.UI.Core.Abstracts;
+
+public interface IHiLocalizationService
+{
+    string GetText(string key);
+}
