@@ -1,5 +1,4 @@
 using LanbeZa.UI.Core.Models;
-using LanbeZa.UI.Core.Security;
 using LanbeZa.UI.Mvc.Rendering;
 using Microsoft.AspNetCore.Razor.TagHelpers;
 
@@ -24,26 +23,7 @@ public sealed class HiButtonGroupTagHelper : HiTagHelper
         output.Content.AppendHtml(HiHtml.Tag("legend", null, Label));
         foreach (var item in Items)
         {
-            var enabled = !Disabled && !Busy && !item.Disabled;
-            // Disabled items never become anchors, since an anchor cannot be disabled. They fall
-            // back to disabled buttons.
-            var link = enabled && HiUrlPolicy.IsSafeLink(item.Href);
-            var element = HiHtml.Tag(link ? "a" : "button", "hi-button hi-button-secondary", item.Label);
-            if (link)
-            {
-                element.Attributes["href"] = item.Href!;
-            }
-            else
-            {
-                element.Attributes["type"] = "button";
-                // Only buttons carry the action id. Anchors navigate by href.
-                element.Attributes["data-hi-action"] = item.Id;
-                if (!enabled)
-                {
-                    element.Attributes["disabled"] = "disabled";
-                }
-            }
-            output.Content.AppendHtml(element);
+            output.Content.AppendHtml(HiHtml.ActionItem(item, !Disabled && !Busy && !item.Disabled));
         }
     }
 }

@@ -141,9 +141,8 @@ public sealed class HiErrorStateTagHelper : HiTagHelper
 }
 
 /// <summary>
-/// A disclosure menu of actions. An item is a link only while the menu and the item are enabled
-/// and HiUrlPolicy accepts its Href; otherwise it is a button carrying its id, as in the button
-/// group.
+/// A disclosure menu of actions, each item rendered by the button group's rule
+/// (HiHtml.ActionItem).
 /// </summary>
 [Microsoft.AspNetCore.Razor.TagHelpers.HtmlTargetElement("hi-action-menu")]
 public class HiActionMenuTagHelper : HiTagHelper
@@ -160,12 +159,7 @@ public class HiActionMenuTagHelper : HiTagHelper
         var list = Rendering.HiHtml.Tag("ul");
         foreach (var item in Items)
         {
-            var enabled = !Disabled && !Busy && !item.Disabled;
-            var link = enabled && HiUrlPolicy.IsSafeLink(item.Href);
-            var element = Rendering.HiHtml.Tag(link ? "a" : "button", "hi-button hi-button-secondary", item.Label);
-            if (link) element.Attributes["href"] = item.Href!;
-            else { element.Attributes["type"] = "button"; element.Attributes["data-hi-action"] = item.Id; if (!enabled) element.Attributes["disabled"] = "disabled"; }
-            var li = Rendering.HiHtml.Tag("li"); li.InnerHtml.AppendHtml(element); list.InnerHtml.AppendHtml(li);
+            var li = Rendering.HiHtml.Tag("li"); li.InnerHtml.AppendHtml(Rendering.HiHtml.ActionItem(item, !Disabled && !Busy && !item.Disabled)); list.InnerHtml.AppendHtml(li);
         }
         output.Content.AppendHtml(summary).AppendHtml(list);
     }
@@ -183,7 +177,7 @@ public sealed class HiAvatarTagHelper : HiTagHelper
         // its symbol; the span then carries the name for assistive technology.
         if (HiUrlPolicy.IsSafeAsset(ImageUrl)) { var image = Rendering.HiHtml.Tag("img"); image.Attributes["src"] = ImageUrl!; image.Attributes["alt"] = Name; output.Content.AppendHtml(image); return; }
         output.Attributes.SetAttribute("role", "img"); output.Attributes.SetAttribute("aria-label", Name);
-        var initial = Rendering.HiHtml.Tag("span", null, string.IsNullOrEmpty(Name) ? "?" : System.Globalization.StringInfo.GetNextTextElement(Name)); initial.Attributes["aria-hidden"] = "true";
+        var initial = Rendering.HiHtml.Tag("span", null, Rendering.HiHtml.Symbol(Name)); initial.Attributes["aria-hidden"] = "true";
         output.Content.AppendHtml(initial);
     }
 }

@@ -31,7 +31,7 @@ internal static class HiHtml
         var a=Tag(safe?"a":"span","hi-nav-link"+(item.IsActive?" is-active":""),item.Label);a.InnerHtml.Clear();
         // The symbol is the first text element, so a surrogate pair or combining sequence is not
         // split. An empty label gives "?".
-        string symbol=string.IsNullOrEmpty(item.Label)?"?":System.Globalization.StringInfo.GetNextTextElement(item.Label);
+        string symbol=Symbol(item.Label);
         a.Attributes["aria-label"]=LanbeZa.UI.Core.Security.HiUrlPolicy.IsSafeAsset(item.Icon)?item.Label:$"{symbol} {item.Label}";a.Attributes["title"]=item.Label;
         if(LanbeZa.UI.Core.Security.HiUrlPolicy.IsSafeAsset(item.Icon))
         {var img=Tag("img","hi-nav-symbol");img.Attributes["src"]=item.Icon;img.Attributes["alt"]=string.Empty;a.InnerHtml.AppendHtml(img);}
@@ -40,5 +40,19 @@ internal static class HiHtml
         // aria-current is set only on a real link.
         if(safe)a.Attributes["href"]=item.Href;else a.Attributes["aria-disabled"]="true";if(item.IsActive&&safe)a.Attributes["aria-current"]="page";
         li.InnerHtml.AppendHtml(a);return li;
+    }
+    internal static string Symbol(string? label)=>string.IsNullOrEmpty(label)?"?":System.Globalization.StringInfo.GetNextTextElement(label);
+    /// <summary>
+    /// Disabled items never become anchors, since an anchor cannot be disabled: an item is a link
+    /// only while enabled and its Href passes the policy. Otherwise it is a button carrying the
+    /// action id, disabled unless enabled. Anchors navigate by href.
+    /// </summary>
+    internal static TagBuilder ActionItem(HiActionItem item,bool enabled)
+    {
+        var link=enabled&&LanbeZa.UI.Core.Security.HiUrlPolicy.IsSafeLink(item.Href);
+        var element=Tag(link?"a":"button","hi-button hi-button-secondary",item.Label);
+        if(link)element.Attributes["href"]=item.Href!;
+        else{element.Attributes["type"]="button";element.Attributes["data-hi-action"]=item.Id;if(!enabled)element.Attributes["disabled"]="disabled";}
+        return element;
     }
 }
