@@ -108,6 +108,7 @@ public sealed class RuleTests
         await Assert.ThrowsAsync<ArgumentException>(() => Hi.Html<HiPieChartTagHelper>(c => { c.AccessibleSummary = "x"; c.Model = Model([1, -1]); }));
         await Assert.ThrowsAsync<ArgumentException>(() => Hi.Html<HiDoughnutChartTagHelper>(c => { c.AccessibleSummary = "x"; c.Model = Model([1, 2], [3, 4]); }));
         await Assert.ThrowsAsync<ArgumentException>(() => Hi.Html<HiGaugeChartTagHelper>(c => { c.AccessibleSummary = "x"; c.Model = Model([1, 2]); }));
+        Assert.Contains("<p>No data</p>", await Hi.Html<HiPieChartTagHelper>(c => c.AccessibleSummary = "Sales by region"));
         Assert.Contains("data-hi-chart=\"timeseries\"", await Hi.Html<HiTimeSeriesChartTagHelper>(c => { c.AccessibleSummary = "x"; c.Model = Model([1, 2]); }));
     }
 
@@ -162,5 +163,8 @@ public sealed class RuleTests
         var week = HiDateTimeConversion.WeekRange(monday, "Europe/Warsaw", DayOfWeek.Monday);
         Assert.Equal(DateTimeOffset.Parse("2026-03-22T23:00:00Z"), week.StartUtc);
         Assert.Equal(DateTimeOffset.Parse("2026-03-29T22:00:00Z"), week.EndUtc);
+        var havana = HiDateTimeConversion.WeekRange(new DateOnly(2024, 11, 3), "America/Havana", DayOfWeek.Sunday);
+        Assert.Equal(DateTimeOffset.Parse("2024-11-03T04:00:00Z"), havana.StartUtc);
+        Assert.Equal(havana.StartUtc, HiDateTimeConversion.WeekRange(new DateOnly(2024, 10, 27), "America/Havana", DayOfWeek.Sunday).EndUtc);
     }
 }

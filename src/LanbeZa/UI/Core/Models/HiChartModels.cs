@@ -26,10 +26,10 @@ public static class HiChartData
     {
         if (model.Series.Any(series => series.Values.Count != model.Labels.Count))
             throw new ArgumentException("Every series needs exactly one value per label.");
-        if (kind is HiChartKind.Pie or HiChartKind.Doughnut && (model.Series.Count != 1 || model.Series[0].Values.Any(value => value < 0)))
-            throw new ArgumentException("A pie or doughnut chart needs one series without negative values.");
-        if (kind == HiChartKind.Gauge && (model.Series.Count != 1 || model.Series[0].Values.Count != 1))
-            throw new ArgumentException("A gauge needs one series with one value.");
+        if (kind is HiChartKind.Pie or HiChartKind.Doughnut && (model.Series.Count > 1 || model.Series.Any(series => series.Values.Any(value => value < 0))))
+            throw new ArgumentException("A pie or doughnut chart takes at most one series, without negative values.");
+        if (kind == HiChartKind.Gauge && (model.Series.Count > 1 || model.Series.Any(series => series.Values.Count > 1)))
+            throw new ArgumentException("A gauge takes at most one series, with at most one value.");
     }
 
     /// <summary>A copy in which every non-finite value is null, since JSON can't carry NaN or infinities.</summary>

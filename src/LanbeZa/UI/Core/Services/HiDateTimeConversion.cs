@@ -50,11 +50,13 @@ public static class HiDateTimeConversion
         return new(ToUtc(start, zone), ToUtc(start.AddDays(7), zone));
     }
 
-    // A midnight that falls in a DST gap starts at the first minute that exists.
+    // A midnight that falls in a DST gap starts at the first minute that exists; one that occurs
+    // twice starts at the earlier of its two instants.
     private static DateTimeOffset ToUtc(DateOnly date, TimeZoneInfo zone)
     {
         var local = date.ToDateTime(TimeOnly.MinValue);
         while (zone.IsInvalidTime(local)) local = local.AddMinutes(1);
+        if (zone.IsAmbiguousTime(local)) return new DateTimeOffset(local, zone.GetAmbiguousTimeOffsets(local).Max()).ToUniversalTime();
         return new DateTimeOffset(TimeZoneInfo.ConvertTimeToUtc(local, zone), TimeSpan.Zero);
     }
 
