@@ -19,7 +19,7 @@ public sealed class HiLoadingStateTagHelper : HiTagHelper
         var content = await output.GetChildContentAsync();
         Element(output, "section", "hi-state");
         var l = new HiLocalizationService();
-        output.Attributes.SetAttribute("role", "status"); output.Attributes.SetAttribute("aria-busy", (Busy ? "true" : "true").ToString().ToLowerInvariant()); output.Attributes.SetAttribute("aria-labelledby", Id + "-title"); output.Attributes.SetAttribute("id", Id);
+        output.Attributes.SetAttribute("role", "status"); output.Attributes.SetAttribute("aria-busy", Busy.ToString().ToLowerInvariant()); output.Attributes.SetAttribute("aria-labelledby", Id + "-title"); output.Attributes.SetAttribute("id", Id);
         if (HiUrlPolicy.IsSafeAsset(Icon)) { var image = HiHtml.Tag("img", "hi-state-icon"); image.Attributes["src"] = Icon; image.Attributes["alt"] = ""; output.Content.AppendHtml(image); }
         // The heading id is Id plus "-title", which the section's aria-labelledby points to. Both
         // sides must change together.

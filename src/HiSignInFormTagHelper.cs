@@ -72,8 +72,8 @@ public sealed class HiSignInFormTagHelper : HiTagHelper {
             await Field("Identifier", IdentifierLabel ?? text.GetText(IdentifierKind == HiSignInIdentifierKind.Email ? "Email" : "Username"), IdentifierKind == HiSignInIdentifierKind.Email ? "email" : "text", true);
             await Field("Password", Labels.Password ?? text.GetText("Password"), "password", true);
             await Field("RememberMe", Labels.RememberMe ?? text.GetText("RememberMe"), "checkbox", false);
-        } if (Step == HiSignInStep.Totp || TotpMode is HiTotpMode.OneTimeCode or HiTotpMode.RecoveryCode) {
-            await Field("TotpCode", TotpLabel ?? text.GetText("VerificationCode"), "otp", Step == HiSignInStep.Totp || TotpMode == HiTotpMode.RecoveryCode);
+        } if (Step == HiSignInStep.Totp) {
+            await Field("TotpCode", TotpLabel ?? text.GetText("VerificationCode"), "otp", true);
         } var submit = HiHtml.Tag("button", "hi-button hi-button-primary", Labels.Submit ?? text.GetText("SignIn"));
         submit.Attributes["type"] = "submit";
         if (Busy || Disabled) {

@@ -164,6 +164,7 @@ public sealed class JobTests(WebApplicationFactory<Program> example) : IClassFix
         var unsafeRetry = await Hi.Html<HiSessionExpiredTagHelper>(s => s.RetryAction = new() { Id = "login", Label = "Sign in", Href = "javascript:login()" });
         Assert.Contains("<button class=\"hi-button hi-button-secondary\" data-hi-action=\"login\" type=\"button\">Sign in</button>", unsafeRetry);
         Assert.Equal(8, Regex.Matches(await Hi.Html<HiSkeletonTagHelper>(s => s.Lines = 20), "hi-skeleton-line").Count);
+        Assert.Contains("role=\"status\" aria-busy=\"false\"", await Hi.Html<HiLoadingStateTagHelper>(s => s.Busy = false));
     }
 
     [Fact]

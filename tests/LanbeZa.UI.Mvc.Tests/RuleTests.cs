@@ -120,6 +120,7 @@ public sealed class RuleTests
         Assert.Contains("name=\"Input.Password\"", primary);
         Assert.Matches("checked=\"checked\"[^>]*name=\"Input.RememberMe\"", primary);
         Assert.DoesNotContain("Input.TotpCode", primary);
+        Assert.DoesNotContain("Input.TotpCode", await Hi.Html<HiSignInFormTagHelper>(f => f.TotpMode = HiTotpMode.OneTimeCode));
         var totp = await Hi.Html<HiSignInFormTagHelper>(f => { f.Step = HiSignInStep.Totp; f.TotpMode = HiTotpMode.RecoveryCode; });
         Assert.Contains("name=\"Input.TotpCode\"", totp);
         Assert.DoesNotContain("Input.Password", totp);

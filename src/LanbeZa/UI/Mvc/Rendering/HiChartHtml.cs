@@ -20,7 +20,7 @@ internal static class HiChartHtml
     var canvas=HiHtml.Tag("canvas");canvas.Attributes["id"]=id+"-canvas";canvas.Attributes["role"]="img";canvas.Attributes["aria-labelledby"]=id+"-summary";canvas.Attributes["aria-describedby"]=id+"-table";
     var visual=HiHtml.Tag("div","hi-chart-canvas");visual.InnerHtml.AppendHtml(canvas);
     // tabindex 0 lets keyboard users focus and scroll the heatmap region.
-    if(kind=="heatmap"){figure.AddCssClass("hi-heatmap");var scroll=HiHtml.Tag("div","hi-heatmap-scroll");scroll.Attributes["role"]="region";scroll.Attributes["tabindex"]="0";scroll.Attributes["aria-label"]=summary;scroll.InnerHtml.AppendHtml(visual);figure.InnerHtml.AppendHtml(scroll);}
+    if(string.Equals(kind,"heatmap",StringComparison.OrdinalIgnoreCase)){figure.AddCssClass("hi-heatmap");var scroll=HiHtml.Tag("div","hi-heatmap-scroll");scroll.Attributes["role"]="region";scroll.Attributes["tabindex"]="0";scroll.Attributes["aria-label"]=summary;scroll.InnerHtml.AppendHtml(visual);figure.InnerHtml.AppendHtml(scroll);}
     else figure.InnerHtml.AppendHtml(visual);
     var details=HiHtml.Tag("details","hi-chart-data");details.InnerHtml.AppendHtml(HiHtml.Tag("summary",null,text.GetText("ChartData")));
     var scrollTable=HiHtml.Tag("div","hi-table-scroll");scrollTable.Attributes["tabindex"]="0";scrollTable.Attributes["role"]="region";scrollTable.Attributes["aria-label"]=text.GetText("ChartData");

@@ -5,6 +5,7 @@ using LanbeZa.UI.Core.Security;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.Extensions.Primitives;
 
 namespace LanbeZa.UI.Mvc.Rendering;
 
@@ -17,9 +18,9 @@ internal static class HiGridHtml
     internal static string Url(string href, GridQuery query)
     {
         if (!HiUrlPolicy.IsSafeLink(href)) return "#";
-        // Grid keys go in first, so TryAdd below never lets a same-named key from href override
-        // them.
-        var values = new Dictionary<string,string?>
+        // Grid keys go in first, so TryAdd below never lets a same-named key from href, in any
+        // letter case, override them. A key repeated in href keeps each of its values.
+        var values = new Dictionary<string,StringValues>(StringComparer.OrdinalIgnoreCase)
         {
             ["Page"]=query.Page.ToString(System.Globalization.CultureInfo.InvariantCulture),
             ["PageSize"]=query.Normalize(100).PageSize.ToString(System.Globalization.CultureInfo.InvariantCulture),
@@ -37,7 +38,7 @@ internal static class HiGridHtml
             if(pair.Key is not "Page" and not "PageSize" and not "Cursor"
                 && !pair.Key.StartsWith("Sorts[",StringComparison.OrdinalIgnoreCase)
                 && !pair.Key.StartsWith("Filters[",StringComparison.OrdinalIgnoreCase))
-                values.TryAdd(pair.Key,pair.Value.ToString());
+                values.TryAdd(pair.Key,pair.Value);
         return QueryHelpers.AddQueryString(path[0],values)+(split.Length>1?"#"+split[1]:string.Empty);
     }
     internal static TagBuilder Pagination(GridQuery query,long? total,bool more,string? cursor,string href)
