@@ -42,12 +42,12 @@ public sealed class HiBreadcrumbsTagHelper : HiTagHelper
             var listItem = HiHtml.Tag("li");
             // The last link is always a span marked as the current page. An unsafe address also
             // falls back to a span.
-            var node2 = HiHtml.Tag(!current && HiUrlPolicy.IsSafeLink(link.Href) ? "a" : "span", null, link.Label);
+            var crumb = HiHtml.Tag(!current && HiUrlPolicy.IsSafeLink(link.Href) ? "a" : "span", null, link.Label);
             // These middle items are repeated in the overflow list. The class lets them be styled
             // apart from the first and current links.
             if (Links.Count > 3 && i > 0 && i < Links.Count - 1) listItem.AddCssClass("hi-breadcrumb-middle");
-            if (current) node2.Attributes["aria-current"] = "page"; else if (node2.TagName == "a") node2.Attributes["href"] = link.Href;
-            listItem.InnerHtml.AppendHtml(node2); list.InnerHtml.AppendHtml(listItem);
+            if (current) crumb.Attributes["aria-current"] = "page"; else if (crumb.TagName == "a") crumb.Attributes["href"] = link.Href;
+            listItem.InnerHtml.AppendHtml(crumb); list.InnerHtml.AppendHtml(listItem);
         }
         output.Content.AppendHtml(list);
     }

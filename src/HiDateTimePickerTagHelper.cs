@@ -56,20 +56,20 @@ public sealed class HiDateTimePickerTagHelper : HiTagHelper
         // Posted text in ModelState wins over the model, so the user's input is echoed back after
         // a failed post. Values are stored under the ".Local" and ".Offset" subfields, not the
         // field name itself.
-        var submitted = ViewContext.ViewData.ModelState.TryGetValue(fullName + ".Local", out var l)
-            ? l.AttemptedValue
+        var submitted = ViewContext.ViewData.ModelState.TryGetValue(fullName + ".Local", out var localEntry)
+            ? localEntry.AttemptedValue
             : local?.ToString("yyyy-MM-dd'T'HH:mm", System.Globalization.CultureInfo.InvariantCulture);
-        var submittedOffset = ViewContext.ViewData.ModelState.TryGetValue(fullName + ".Offset", out var o)
-            ? o.AttemptedValue
+        var submittedOffset = ViewContext.ViewData.ModelState.TryGetValue(fullName + ".Offset", out var offsetEntry)
+            ? offsetEntry.AttemptedValue
             : local?.Offset.TotalMinutes.ToString(System.Globalization.CultureInfo.InvariantCulture);
         var state = HiDateTimeConversion.Resolve(submitted, TimeZoneId,
-            int.TryParse(submittedOffset, out var offset) ? (int?)offset : null,
+            int.TryParse(submittedOffset, out var offset) ? offset : null,
             MinuteStep, Min, Max, Required);
         var text = new HiLocalizationService();
         // Errors are read under the bare field name. An empty message is replaced with the generic
         // localized text.
-        var errors = ViewContext.ViewData.ModelState.TryGetValue(fullName, out var m)
-            ? m.Errors.Select(error => string.IsNullOrEmpty(error.ErrorMessage) ? text.GetText("InvalidValue") : error.ErrorMessage).ToArray()
+        var errors = ViewContext.ViewData.ModelState.TryGetValue(fullName, out var entry)
+            ? entry.Errors.Select(error => string.IsNullOrEmpty(error.ErrorMessage) ? text.GetText("InvalidValue") : error.ErrorMessage).ToArray()
             : [];
         Element(output, "div", "hi-form-field");
         output.Attributes.SetAttribute("data-hi-datetime", TimeZoneId);

@@ -25,7 +25,7 @@ public class HiDialogTagHelper : HiTagHelper
         var text = new HiLocalizationService();
         // Default Cancel and Confirm actions apply only when the request has none. The
         // with-expression leaves the caller's Request unchanged.
-        var dialog = Request with
+        var request = Request with
         {
             Actions = Request.Actions.Count > 0 ? Request.Actions :
             [
@@ -33,10 +33,10 @@ public class HiDialogTagHelper : HiTagHelper
                 new HiDialogAction { Id = "confirm", Label = text.GetText("Confirm"), Kind = HiDialogActionKind.Primary },
             ]
         };
-        var dom = HiDialogHtml.Dialog(Id, dialog, Open);
+        var dialog = HiDialogHtml.Dialog(Id, request, Open);
         // Child content goes after the markup built by HiDialogHtml.Dialog.
-        dom.InnerHtml.AppendHtml(children);
-        output.Content.AppendHtml(dom);
+        dialog.InnerHtml.AppendHtml(children);
+        output.Content.AppendHtml(dialog);
     }
 }
 
@@ -53,7 +53,7 @@ public sealed class HiDeleteDialogTagHelper : HiTagHelper
         var text = new HiLocalizationService();
         // Severity is always forced to Danger, even when the caller supplies its own actions. The
         // default confirm action keeps the id "confirm" but uses the Delete label.
-        var dialog = Request with
+        var request = Request with
         {
             Actions = Request.Actions.Count > 0 ? Request.Actions :
             [
@@ -62,9 +62,9 @@ public sealed class HiDeleteDialogTagHelper : HiTagHelper
             ],
             Severity = HiSeverity.Danger
         };
-        var dom = HiDialogHtml.Dialog(Id, dialog, Open);
-        dom.InnerHtml.AppendHtml(children);
-        output.Content.AppendHtml(dom);
+        var dialog = HiDialogHtml.Dialog(Id, request, Open);
+        dialog.InnerHtml.AppendHtml(children);
+        output.Content.AppendHtml(dialog);
     }
 }
 

@@ -38,8 +38,8 @@ public abstract class HiFieldTagHelper : HiTagHelper
         var label = Label ?? For?.Metadata.DisplayName ?? For?.Metadata.PropertyName ?? name;
         // Explicit errors and ModelState errors for this field are merged, blank messages become
         // the localized "InvalidValue", and duplicates are dropped.
-        var auto = Errors.Concat(ViewContext.ViewData.ModelState.TryGetValue(fullName, out var entry) ? entry.Errors.Select(x => string.IsNullOrEmpty(x.ErrorMessage) ? new HiLocalizationService().GetText("InvalidValue") : x.ErrorMessage) : Array.Empty<string>()).Distinct().ToArray();
-        var attrs = new Dictionary<string, object?> { ["id"] = id, ["class"] = "hi-input", ["aria-invalid"] = (auto.Length > 0).ToString().ToLowerInvariant() };
+        var messages = Errors.Concat(ViewContext.ViewData.ModelState.TryGetValue(fullName, out var entry) ? entry.Errors.Select(x => string.IsNullOrEmpty(x.ErrorMessage) ? new HiLocalizationService().GetText("InvalidValue") : x.ErrorMessage) : Array.Empty<string>()).Distinct().ToArray();
+        var attrs = new Dictionary<string, object?> { ["id"] = id, ["class"] = "hi-input", ["aria-invalid"] = (messages.Length > 0).ToString().ToLowerInvariant() };
         if (Required) { attrs["required"] = "required"; }
         // Checkboxes, selects, radios and ranges ignore readonly in the browser, so read-only ones
         // are disabled instead; the hidden inputs further down carry their value.
@@ -49,7 +49,7 @@ public abstract class HiFieldTagHelper : HiTagHelper
         if (InputType is "number" or "range" or "time") { attrs["step"] = Step; }
         // Lists only ids that are rendered, e.g. "User_Email-hint User_Email-errors"; it stays
         // empty when there is neither hint nor error.
-        var describedBy = string.Join(" ", new[] { Hint is null ? null : id + "-hint", auto.Length == 0 ? null : id + "-errors" }.Where(x => x is not null));
+        var describedBy = string.Join(" ", new[] { Hint is null ? null : id + "-hint", messages.Length == 0 ? null : id + "-errors" }.Where(x => x is not null));
         if (describedBy.Length > 0) { attrs["aria-describedby"] = describedBy; }
         // Trim keeps the value clean when describedBy is empty and only the counter id remains.
         if (this is HiTextAreaTagHelper textArea && textArea.CharacterCount is not null) { attrs["aria-describedby"] = $"{describedBy} {id}-counter".Trim(); }
@@ -180,11 +180,11 @@ public abstract class HiFieldTagHelper : HiTagHelper
         if (InputType == "password") { var toggle = HiHtml.Tag("button", "hi-button hi-button-secondary", new HiLocalizationService().GetText("ShowPassword")); toggle.Attributes["type"] = "button"; toggle.Attributes["data-hi-password"] = id; toggle.Attributes["aria-controls"] = id; toggle.Attributes["aria-pressed"] = "false"; if (Disabled) { toggle.Attributes["disabled"] = "disabled"; } output.Content.AppendHtml(toggle); }
         if (InputType == "search") { control.Attributes["data-hi-search"] = "300"; }
         if (Hint is not null) { var hint = HiHtml.Tag("div", "hi-field-hint", Hint); hint.Attributes["id"] = id + "-hint"; output.Content.AppendHtml(hint); }
-        if (auto.Length > 0)
+        if (messages.Length > 0)
         {
             var errors = HiHtml.Tag("ul", "hi-field-errors");
             errors.Attributes["id"] = id + "-errors";
-            foreach (var error in auto) { errors.InnerHtml.AppendHtml(HiHtml.Tag("li", text: error)); }
+            foreach (var error in messages) { errors.InnerHtml.AppendHtml(HiHtml.Tag("li", text: error)); }
             output.Content.AppendHtml(errors);
         }
     }

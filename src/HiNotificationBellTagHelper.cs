@@ -10,11 +10,11 @@ public sealed class HiNotificationBellTagHelper : HiTagHelper
     public IReadOnlyList<NotificationItem> Items { get; set; } = [];
     public override void Process(TagHelperContext context, TagHelperOutput output)
     {
-        Element(output, "details", "hi-notification-bell"); var l = new HiLocalizationService();
+        Element(output, "details", "hi-notification-bell"); var text = new HiLocalizationService();
         // Negative counts are clamped, so -3 shows "(0)". The count is shown as given and not
         // derived from Items.
-        output.Content.AppendHtml(HiHtml.Tag("summary", "hi-button hi-button-secondary", $"{l.GetText("Notifications")} ({Math.Max(0, UnreadCount)})"));
-        var panel = HiHtml.Tag("section", "hi-notification-inbox"); panel.Attributes["aria-label"] = l.GetText("Notifications"); var list = HiHtml.Tag("ul");
+        output.Content.AppendHtml(HiHtml.Tag("summary", "hi-button hi-button-secondary", $"{text.GetText("Notifications")} ({Math.Max(0, UnreadCount)})"));
+        var panel = HiHtml.Tag("section", "hi-notification-inbox"); panel.Attributes["aria-label"] = text.GetText("Notifications"); var list = HiHtml.Tag("ul");
         // At most 50 notifications render, and further items are dropped.
         foreach (var item in Items.Take(50))
         {
@@ -22,7 +22,7 @@ public sealed class HiNotificationBellTagHelper : HiTagHelper
             li.InnerHtml.AppendHtml(HiHtml.Tag("strong", null, item.Title)).AppendHtml(HiHtml.Tag("p", null, item.Body));
             // Only unread items get a mark-read button, which carries the item id in a data
             // attribute.
-            if (!item.IsRead) { var b = HiHtml.Tag("button", "hi-button hi-button-secondary", l.GetText("MarkRead")); b.Attributes["type"] = "button"; b.Attributes["data-hi-notification-read"] = item.Id; li.InnerHtml.AppendHtml(b); }
+            if (!item.IsRead) { var button = HiHtml.Tag("button", "hi-button hi-button-secondary", text.GetText("MarkRead")); button.Attributes["type"] = "button"; button.Attributes["data-hi-notification-read"] = item.Id; li.InnerHtml.AppendHtml(button); }
             list.InnerHtml.AppendHtml(li);
         }
         panel.InnerHtml.AppendHtml(list); output.Content.AppendHtml(panel);

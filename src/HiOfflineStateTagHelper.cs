@@ -31,9 +31,9 @@ public sealed class HiOfflineStateTagHelper : HiTagHelper
         var text = new HiLocalizationService(); output.Attributes.SetAttribute("role", "status"); output.Attributes.SetAttribute("aria-busy", Busy.ToString().ToLowerInvariant()); output.Attributes.SetAttribute("aria-labelledby", Id + "-title"); output.Attributes.SetAttribute("id", Id);
         if (HiUrlPolicy.IsSafeAsset(Icon)) { var icon = HiHtml.Tag("img", "hi-state-icon", null); icon.Attributes["src"] = Icon; icon.Attributes["alt"] = ""; output.Content.AppendHtml(icon); }
         // Without a Title, the localized "OfflineState" text is used.
-        var status = HiHtml.Tag("h2", null, Title ?? text.GetText("OfflineState"));
-        status.Attributes["id"] = Id + "-title";
-        output.Content.AppendHtml(status);
+        var heading = HiHtml.Tag("h2", null, Title ?? text.GetText("OfflineState"));
+        heading.Attributes["id"] = Id + "-title";
+        output.Content.AppendHtml(heading);
         if (Description is not null)
             output.Content.AppendHtml(HiHtml.Tag("p", null, Description));
         if (CorrelationId is not null)

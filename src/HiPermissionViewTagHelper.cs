@@ -8,6 +8,6 @@ public sealed class HiPermissionViewTagHelper : HiTagHelper {
         // Without permission nothing renders, not even child content. With it, only the children
         // render, with no wrapper tag.
         if (!Allowed) { output.SuppressOutput(); return; }
-        output.TagName = null; var content = output.Content; content.SetHtmlContent(await output.GetChildContentAsync());
+        output.TagName = null; output.Content.SetHtmlContent(await output.GetChildContentAsync());
     }
 }

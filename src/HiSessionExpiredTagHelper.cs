@@ -17,7 +17,7 @@ public sealed class HiSessionExpiredTagHelper : HiTagHelper {
     public override async Task ProcessAsync(TagHelperContext context, TagHelperOutput output) {
         // Child content is appended after the title, description and reference, and before the
         // retry action.
-        var existing = await output.GetChildContentAsync();
+        var content = await output.GetChildContentAsync();
         Element(output, "section", "hi-state");
         var text = new HiLocalizationService();
         output.Attributes.SetAttribute("role", "alert");
@@ -44,7 +44,7 @@ public sealed class HiSessionExpiredTagHelper : HiTagHelper {
             reference.InnerHtml.AppendHtml(HiHtml.Tag("code", text: CorrelationId));
             output.Content.AppendHtml(reference);
         }
-        output.Content.AppendHtml(existing);
+        output.Content.AppendHtml(content);
         if (RetryAction != null) {
             // A link is used only when the href passes the policy and the action is neither busy
             // nor disabled. Otherwise a button carrying the action id is rendered so it can be

@@ -15,12 +15,12 @@ public sealed class HiSkeletonTagHelper : HiTagHelper {
         // The visually hidden span repeats the label as text, while the lines below are hidden
         // from assistive technology.
         output.Content.AppendHtml(HiHtml.Tag("span", "hi-sr-only", label));
-        var purpose = HiHtml.Tag("div");
-        purpose.Attributes["aria-hidden"] = "true";
+        var lines = HiHtml.Tag("div");
+        lines.Attributes["aria-hidden"] = "true";
         // Clamped to 1..8 lines; for example, 0 renders 1 line and 20 renders 8.
         var lineCount = Math.Clamp(Lines, 1, 8);
         for (var index = 0; index < lineCount; index++) {
-            purpose.InnerHtml.AppendHtml(HiHtml.Tag("div", "hi-skeleton-line"));
-        } output.Content.AppendHtml(purpose);
+            lines.InnerHtml.AppendHtml(HiHtml.Tag("div", "hi-skeleton-line"));
+        } output.Content.AppendHtml(lines);
     }
 }

@@ -11,7 +11,7 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
 /// AppendHtml returns output.Content itself, so the child content lands after the heading.
 /// </summary>
 [HtmlTargetElement("hi-tenant-card")]
-public sealed class HiTenantCardTagHelper:HiTagHelper{public TenantPresentation Tenant{get;set;}=new();public override async Task ProcessAsync(TagHelperContext context,TagHelperOutput output){Element(output,"article","hi-card hi-tenant-card");var h=output.Content.AppendHtml(HiHtml.Tag("h3",null,Tenant.DisplayName));var child=await output.GetChildContentAsync();h.AppendHtml(child);}}
+public sealed class HiTenantCardTagHelper:HiTagHelper{public TenantPresentation Tenant{get;set;}=new();public override async Task ProcessAsync(TagHelperContext context,TagHelperOutput output){Element(output,"article","hi-card hi-tenant-card");var content=output.Content.AppendHtml(HiHtml.Tag("h3",null,Tenant.DisplayName));var child=await output.GetChildContentAsync();content.AppendHtml(child);}}
 [HtmlTargetElement("hi-tenant-selector")]
 public sealed class HiTenantSelectorTagHelper:HiTagHelper
 {

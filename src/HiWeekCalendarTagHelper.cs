@@ -40,14 +40,14 @@ public sealed class HiWeekCalendarTagHelper : HiTagHelper
     TagBuilder navigation=HiHtml.Tag("div","hi-calendar-navigation");
     // Without a Today override, the current UTC instant is converted into the zone first, so near
     // midnight "today" follows the calendar's zone, not the server's.
-    foreach(var button in new[]{("PreviousWeek",date.AddDays(-7)),("Today",HiDateTimeConversion.WeekStart(Today ?? DateOnly.FromDateTime(TimeZoneInfo.ConvertTime(TimeProvider.GetUtcNow(),zone).DateTime),FirstDayOfWeek)),("NextWeek",date.AddDays(7))})
+    foreach(var week in new[]{("PreviousWeek",date.AddDays(-7)),("Today",HiDateTimeConversion.WeekStart(Today ?? DateOnly.FromDateTime(TimeZoneInfo.ConvertTime(TimeProvider.GetUtcNow(),zone).DateTime),FirstDayOfWeek)),("NextWeek",date.AddDays(7))})
     {
-      var link=HiHtml.Tag("button","hi-button hi-button-secondary",text.GetText(button.Item1));
+      var button=HiHtml.Tag("button","hi-button hi-button-secondary",text.GetText(week.Item1));
       // The week date is written as invariant yyyy-MM-dd, e.g. 2024-03-04, whatever the current
       // culture.
-      link.Attributes["type"]="button"; link.Attributes["data-hi-week"]=button.Item2.ToString("yyyy-MM-dd",CultureInfo.InvariantCulture);
-      if(Busy)link.Attributes["disabled"]="disabled";
-      navigation.InnerHtml.AppendHtml(link);
+      button.Attributes["type"]="button"; button.Attributes["data-hi-week"]=week.Item2.ToString("yyyy-MM-dd",CultureInfo.InvariantCulture);
+      if(Busy)button.Attributes["disabled"]="disabled";
+      navigation.InnerHtml.AppendHtml(button);
     }
     var status=HiHtml.Tag("p",null,$"{date:d} – {date.AddDays(6):d} · {TimeZoneId}{(Busy?" "+text.GetText("Loading"):"")}");
     status.Attributes["role"]="status";
@@ -75,7 +75,7 @@ public sealed class HiWeekCalendarTagHelper : HiTagHelper
     bool link=HiUrlPolicy.IsSafeLink(item.Href); var element=HiHtml.Tag(link?"a":(string.IsNullOrEmpty(item.Href)?"button":"div"),"hi-calendar-card"); if(link)element.Attributes["href"]=item.Href;else if(string.IsNullOrEmpty(item.Href)){element.Attributes["type"]="button";element.Attributes["data-hi-calendar-item"]=item.Id;}
     // The visible time is HH:mm in the calendar zone, while datetime keeps the original offset in
     // round-trip form.
-    if(item.Start is DateTimeOffset offset){var time=HiHtml.Tag("time",null,TimeZoneInfo.ConvertTime(offset,zone).ToString("HH:mm"));time.Attributes["datetime"]=offset.ToString("O");element.InnerHtml.AppendHtml(time);}
+    if(item.Start is DateTimeOffset start){var time=HiHtml.Tag("time",null,TimeZoneInfo.ConvertTime(start,zone).ToString("HH:mm"));time.Attributes["datetime"]=start.ToString("O");element.InnerHtml.AppendHtml(time);}
     element.InnerHtml.AppendHtml(HiHtml.Tag("strong",null,item.Title));
     if(ItemTemplate is not null)element.InnerHtml.AppendHtml(ItemTemplate(item));
     return element;
